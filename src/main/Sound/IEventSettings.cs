@@ -1,0 +1,7 @@
+namespace GuitarTrainer.Sound
+{
+    interface IEventSettings
+    {
+        bool EnableNoteEvents { set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GuitarTrainer.Sound
+{
+    interface ITimerSettings
+    {
+        int TimerFrequency { set; }
+    }
+}

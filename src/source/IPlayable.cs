@@ -1,0 +1,8 @@
+namespace GuitarTrainer.GUI
+{
+    public interface IPlayable
+    {
+        short getStatus();
+        void setStatus(short stat);
+    }
+}

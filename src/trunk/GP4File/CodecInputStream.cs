@@ -1,0 +1,9 @@
+using System;
+
+namespace GuitarTrainer.GP4File
+{
+    interface CodecInputStream
+    {
+        Object readObject();
+    }
+}

@@ -1,0 +1,8 @@
+namespace GuitarTrainer.Interfaces
+{
+    interface RepeatedSongPhrase : SongPhrase
+    {
+        SongPhrase getPhrase();
+        int getRepeatCount();
+    }
+}

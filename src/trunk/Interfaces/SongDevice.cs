@@ -1,0 +1,7 @@
+namespace GuitarTrainer.Interfaces
+{
+    interface SongDevice
+    {
+        int Channel { get; } 
+    }
+}

@@ -1,0 +1,9 @@
+namespace GuitarTrainer.Interfaces
+{
+    interface SongMessage
+    {
+        bool Equals(object obj);
+        int GetHashCode();
+        string ToString();
+    }
+}

@@ -1,0 +1,11 @@
+namespace GuitarTrainer.Interfaces
+{
+    interface SongPhraseList : SongPhrase
+    {
+        void addPhrase(SongPhrase phrase);
+
+        SongPhrase getPhrase(int index);
+
+        int PhraseCount { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace GuitarTrainer.Sound
+{
+    interface Arrangement
+    {
+        List<int> MeasureList { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GuitarTrainer.Sound
+{
+    interface EventSettings
+    {
+        bool EnableNoteEvents { set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GuitarTrainer.Sound
+{
+    interface EventSoundPlayer : ISoundPlayer, EventSettings
+    {
+        void addEventListener(PerformanceEventListener listener);
+    }
+}

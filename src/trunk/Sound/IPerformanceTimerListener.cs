@@ -1,0 +1,7 @@
+namespace GuitarTrainer.Sound
+{
+    interface IPerformanceTimerListener
+    {
+        void onTimer(PerformanceTimerEvent timerEvent);
+    }
+}

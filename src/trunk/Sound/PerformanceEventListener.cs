@@ -1,0 +1,7 @@
+namespace GuitarTrainer.Sound
+{
+    interface PerformanceEventListener
+    {
+        void onEvent(PerformanceEvent e);
+    }
+}

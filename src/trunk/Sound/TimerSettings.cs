@@ -1,0 +1,7 @@
+namespace GuitarTrainer.Sound
+{
+    interface TimerSettings
+    {
+        int TimerFrequency { set; }
+    }
+}
