@@ -274,7 +274,7 @@ namespace GuitarTrainer.GUI
                     g.FillEllipse(b, x2-2 - ellipseWidth - ellipseWidth / 2, offsetY + this.displayOptions.LineSpacing - ellipseWidth / 2 + 1, ellipseWidth, ellipseWidth);
 
                     txt = numRepetitions + "x";
-                    tmp = new Point(x2 - 3 - lineCorrection, yy);
+                    tmp = new Point(x2 - 3 - lineCorrection - (int)g.MeasureString(txt, BarPanel.repeatFont).Width, yy);
                     g.DrawString(txt, BarPanel.repeatFont, b, tmp);
                 }
 

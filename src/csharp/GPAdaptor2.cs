@@ -105,7 +105,7 @@ namespace GuitarTrainer.Interfaces
 				SongPhrase sp = phraseFactory (song, mEnum, mtpEnum, tracks);
 
 				spl.addPhrase (sp);
-				count = gpMeasure.NumberOfRepititions;
+				count = mEnum.Current.NumberOfRepititions;
 			}
 
 			RepeatedSongPhrase rsp = new RepeatedSongPhraseImpl (spl, count);
@@ -115,8 +115,6 @@ namespace GuitarTrainer.Interfaces
 
 		private static SongMeasure makeSongMeasure (Song song, IEnumerator<GPMeasure> mEnum, IEnumerator<GPMeasureTrackPair> mtpEnum, List<GPTrack> tracks)
 		{
-			mEnum.MoveNext ();
-
 			GPMeasure gpMeasure = mEnum.Current;
 
 			int numerator = gpMeasure.Numerator;
@@ -239,7 +237,7 @@ namespace GuitarTrainer.Interfaces
 				TripletValue tv = TripletHash.getTriplet (nTpulet);
 
 				durationValue *= tv.TimeOf;
-				durationValue *= tv.Notes;
+				durationValue /= tv.Notes;
 			}
 
 			return durationValue;

@@ -240,7 +240,7 @@ namespace GuitarTrainer.GUI
 			Rectangle bounds = tablatureMusicCursor.Bounds;
 			bool visibility = tablatureMusicCursor.Visible;
 
-			position.X += leftMargin + trebelLabel.Width + spaceBetweenClefAndBar + 100;
+			position.X += leftMargin + trebelLabel.Width + spaceBetweenClefAndBar;
 
 			mcp.Point = position;
 

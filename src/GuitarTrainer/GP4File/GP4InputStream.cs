@@ -208,7 +208,7 @@ namespace GuitarTrainer.GP4File
                 {
                     int key = readByte();
                     GPKey key2 = new GPKey();
-                    m.Tonality = key2.valueOf(readByte(), key);
+                    m.Tonality = key2.valueOf(key, readByte());
                 }
                 m.hasDoubleBar = ((measureType & 0x80) != 0);
             }

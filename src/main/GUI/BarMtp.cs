@@ -103,7 +103,7 @@ namespace GuitarTrainer.GUI
 		/// <summary>
 		/// produces the width of a measure track pair
 		/// </summary>
-		protected override int calculateWidth(int inc)
+		public override int calculateWidth(int inc)
 		{
 			int w = inc;
 			if (mtp != null)

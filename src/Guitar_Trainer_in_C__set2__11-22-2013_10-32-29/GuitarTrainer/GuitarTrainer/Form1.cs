@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using GuitarTrainer.GP4File;
 using System.IO;
-using GuitarTrainer.Audio;
 using WMPLib;
 using GuitarTrainer.GUI;
 using System.Collections.Generic;
@@ -93,6 +92,8 @@ namespace GuitarTrainer
 
             InitializeComponent();
             this.Text = "Sweet Home Alabama";
+            launchPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + "/";
+            loadSkin("default");
 
            
            
@@ -149,6 +150,7 @@ namespace GuitarTrainer
 
             exit.Click += new EventHandler(this.exitSubMenu_Click);
             open.Click += new EventHandler(this.openSubMenu_Click);
+            about.Click += new EventHandler(this.aboutSubMenu_Click);
         }
 
         private void loadImages()
@@ -337,6 +339,11 @@ namespace GuitarTrainer
             System.Environment.Exit(0);
         }
 
+        private void aboutSubMenu_Click(object who, EventArgs e)
+        {
+            MessageBox.Show("Guitar Trainer\n\nReads Guitar Pro files of the versions:\n" + GP4InputStream.supportedVersion(), "About");
+        }
+
         private void openSubMenu_Click(object who, EventArgs e)
         {
             if (gp4Diag.ShowDialog() == DialogResult.Cancel)
@@ -457,7 +464,7 @@ namespace GuitarTrainer
 
                 if (diff.TotalMilliseconds > wholeNoteInMilliSeconds)
                 {
-                    if (measureCount < sp.NumberOfMeasures)
+                    if (measureCount <= sp.NumberOfMeasures)
                     {
                         backgroundWorker1.ReportProgress(measureCount);
                         measureCount++;

@@ -1,0 +1,54 @@
+using System;
+using System.Drawing;
+using GuitarTrainer.GuitarProComponents;
+
+namespace GuitarTrainer.GUI
+{
+    /// <summary>
+    /// A measure of a track drawn as tablature: the fret of each note on the line of its string.
+    /// </summary>
+    class BarTablature : BarMTP
+    {
+        public BarTablature(DisplayOptions dos, BarPanel bp)
+            : base(dos, bp)
+        {
+        }
+
+        // bit 6 of a beat's strings (string 1, the highest) is the top line
+        public override int calculateHeightOfString(int s)
+        {
+            return DispOptions.TopOffset + (6 - s) * DispOptions.LineSpacing;
+        }
+
+        public override void drawNote(Graphics g, int currentX, int y, GPNote note, Color noteColor)
+        {
+            string fret = note.IsDeadNote ? "x" : note.FretNumber.ToString();
+            SizeF size = g.MeasureString(fret, BarPanel.notesFont);
+            PointF corner = new PointF(currentX - size.Width / 2, y - size.Height / 2);
+            g.FillRectangle(new SolidBrush(BackColor), new RectangleF(corner, size));
+            g.DrawString(fret, BarPanel.notesFont, new SolidBrush(noteColor), corner);
+        }
+
+        public override void drawSilence(Graphics g, int currX, GPBeat beat, int contSilences)
+        {
+            Image silence = Form1.silences[Math.Min(beat.Duration.getIndex(), Form1.silences.Length - 1)];
+            g.DrawImage(silence, currX, DispOptions.TopOffset + (BPanel.H - silence.Height) / 2);
+        }
+
+        public override void drawEffects(Graphics g, int currX, int y, GPEffectsOnNote eon, int countEON, GPBeat beat)
+        {
+            Image effect = Form1.eons[Math.Min(beat.Duration.getIndex(), Form1.eons.Length - 1)];
+            g.DrawImage(effect, currX, y - DispOptions.LineSpacing);
+        }
+
+        public override void drawRhythmHorLine(Graphics g, int x, int lowest, int n, GPBeat prev, Color prevColor)
+        {
+            Pen pen = new Pen(prevColor);
+            int prevX = x - calculateWidthOfBeat(prev);
+            for (int i = 0; i < n; i++)
+            {
+                g.DrawLine(pen, prevX, lowest - 2 * i, x, lowest - 2 * i);
+            }
+        }
+    }
+}
