@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using GuitarTrainer.GP4File;
 using GuitarTrainer.GuitarProComponents;
 using GuitarTrainer.Interfaces;
@@ -63,13 +65,16 @@ namespace GuitarTrainer.Tests
         public void AChordDiagramIsReadWholeAndTheNotesAfterItKeepTheirPlace()
         {
             GPSong piece = Read(w => Guitar(w.Byte(0x03, 4, 4)).Int(1)
-                .Byte(0x02, WHOLE, 1, 1, 0, 0, 0, 12, 4, 0).Int(-1, 0).Byte(0).StringByte("Am", 20).Byte(0, 0, 0, 0, 0)
+                .Byte(0x02, WHOLE, 1, 1, 0, 0, 0, 12, 4, 0).Int(-1, 2).Byte(0).StringByte("Am", 20).Byte(0, 0, 1, 2, 0)
                 .Int(5).Int(0, 1, 2, 2, 0, -1, -1).Byte(new int[1 + 15 + 8 + 7]).Byte(1)
                 .Byte(S(2)).Note(1));
             GPBeat beat = piece.getMeasuresTracksPairs()[0].Beats[0];
             Assert.Equal("Am", beat.ChordDiagram.Name);
             Assert.Equal(5, beat.ChordDiagram.BaseFret);
             Assert.True(beat.ChordDiagram.Sharp && beat.ChordDiagram.ChordFingeringDisplayed);
+            GPChordDiagram d = beat.ChordDiagram;
+            FieldInfo type = typeof(GPTonalityType).GetField("type", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Equal(new object[] { 2, 1, 2, 0 }, new[] { d.TonalityType, d.TonalityFive, d.TonalityNine, d.TonalityEleven }.Select(type.GetValue));
             Assert.True(beat.isStringPlayed(5));
             Assert.Equal(1, beat.Notes[0].FretNumber);
         }
@@ -88,6 +93,16 @@ namespace GuitarTrainer.Tests
             Assert.True(change.volume.applyToAllTracks);
             Assert.False(change.balance.applyToAllTracks);
             Assert.Equal(4, beat.Notes[0].FretNumber);
+        }
+
+        [Fact]
+        public void PairsHoldingTheSameBeatsAreEqual()
+        {
+            GPMeasureTrackPair a = new GPMeasureTrackPair(), b = new GPMeasureTrackPair();
+            a.Beats.Add(new GPBeat());
+            Assert.False(a.equals(b));
+            b.Beats.Add(a.Beats[0]);
+            Assert.True(a.equals(b));
         }
 
         [Fact]

@@ -28,7 +28,7 @@ namespace GuitarTrainer.GuitarProComponents
 		    if (o != null && o.GetType().IsInstanceOfType(this))
 		    {
 		    	mp = ((GPMeasureTrackPair)o);
-                b = beats.Equals(mp.beats);
+                b = beats.SequenceEqual(mp.beats);
 		    }
             return b;
         }

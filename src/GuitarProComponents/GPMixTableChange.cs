@@ -28,7 +28,7 @@ namespace GuitarTrainer.GuitarProComponents
 		public String toString() {
 			String b = "empty MixTableChange";
 			
-			b = "empty MixTableChange";
+			b = "";
 
 			if (balance != null) {
 				b = "balance: " + balance.toString();
@@ -62,7 +62,7 @@ namespace GuitarTrainer.GuitarProComponents
 				b += ", volume: " + volume.toString();
 			}
 			
-			return b;
+			return b == "" ? "empty MixTableChange" : b.TrimStart(',', ' ');
 		}
     }
 }

@@ -216,7 +216,7 @@ namespace GuitarTrainer.Interfaces
 					System.Windows.Forms.MessageBox.Show ("Measure: " + gpMeasure.MeasureNumber + " track: " + ti + " length mismatch. Expected " + measureLength + ", got " + time);
 
 					if (time > measureLength) {
-						System.Environment.Exit (0);
+						System.Environment.Exit (1);
 					}
 				}
 			}

@@ -392,11 +392,11 @@ namespace GuitarTrainer.GP4File
             {
                 if (numBytes == 1)
                 {
-                    type.valueOf(readUnsignedByte());
+                    type = type.valueOf(readUnsignedByte());
                 }
                 else if (numBytes == 4)
                 {
-                    type.valueOf(readInt());
+                    type = type.valueOf(readInt());
                 }
                 else
                 {

@@ -13,7 +13,7 @@ namespace GuitarTrainer.GuitarProComponents
         private GPFingering ringFinger;
         private GPFingering littleFinger;
         private GPFingering[] fingerings = new GPFingering[7];
-        private string[] fingeringsNames = new string[7];
+        private static string[] fingeringsNames = new string[7];
 
         private GPFingering(int type)
         {

@@ -14,7 +14,7 @@ namespace GuitarTrainer.GuitarProComponents
         public string toString()
         {
             string s = "Name : " + name;
-            s += "\nColor: " + color;
+            s += "\nColor: " + color.toString();
             return s;
         }
 

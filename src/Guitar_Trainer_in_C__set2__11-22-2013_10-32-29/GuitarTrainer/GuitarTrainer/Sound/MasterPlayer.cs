@@ -62,7 +62,8 @@ namespace GuitarTrainer.Sound
 
             if (this.soundPlayer is TimerSettings) {
                 ((TimerSettings)soundPlayer).TimerFrequency = this.timerFrequency;
-            } else if (this.soundPlayer is EventSettings) {
+            }
+            if (this.soundPlayer is EventSettings) {
                 ((EventSettings)soundPlayer).EnableNoteEvents = this.noteEventsEnabled;
             }
 
