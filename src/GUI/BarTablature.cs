@@ -25,8 +25,11 @@ namespace GuitarTrainer.GUI
             string fret = note.IsDeadNote ? "x" : note.FretNumber.ToString();
             SizeF size = g.MeasureString(fret, BarPanel.notesFont);
             PointF corner = new PointF(currentX - size.Width / 2, y - size.Height / 2);
-            g.FillRectangle(new SolidBrush(BackColor), new RectangleF(corner, size));
-            g.DrawString(fret, BarPanel.notesFont, new SolidBrush(noteColor), corner);
+            using (Brush back = new SolidBrush(BackColor), fore = new SolidBrush(noteColor))
+            {
+                g.FillRectangle(back, new RectangleF(corner, size));
+                g.DrawString(fret, BarPanel.notesFont, fore, corner);
+            }
         }
 
         public override void drawSilence(Graphics g, int currX, GPBeat beat, int contSilences)
@@ -35,9 +38,13 @@ namespace GuitarTrainer.GUI
             g.DrawImage(silence, currX, DispOptions.TopOffset + (BPanel.H - silence.Height) / 2);
         }
 
+        // the skin's effect images en1..en7 are, in order: bend, grace note, hammer-on or pull-off,
+        // harmonic, slide, vibrato, and any other effect
         public override void drawEffects(Graphics g, int currX, int y, GPEffectsOnNote eon, int countEON, GPBeat beat)
         {
-            Image effect = Form1.eons[Math.Min(beat.Duration.getIndex(), Form1.eons.Length - 1)];
+            int kind = eon.bend != null ? 0 : eon.graceNote != null ? 1 : eon.hammerOnPullOff ? 2
+                : eon.harmonic != null ? 3 : eon.slide != null ? 4 : eon.leftHandVibrato || eon.wideVibrato ? 5 : 6;
+            Image effect = Form1.eons[kind];
             g.DrawImage(effect, currX, y - DispOptions.LineSpacing);
         }
 
@@ -49,6 +56,7 @@ namespace GuitarTrainer.GUI
             {
                 g.DrawLine(pen, prevX, lowest - 2 * i, x, lowest - 2 * i);
             }
+            pen.Dispose();
         }
     }
 }

@@ -50,7 +50,10 @@ namespace GuitarTrainer.GUI
                 InvokePaint(bar, e);
                 e.Graphics.ResetTransform();
             }
-            e.Graphics.DrawRectangle(new Pen(BorderColor, BORDER), BORDER / 2, BORDER / 2, Width - BORDER, Height - BORDER);
+            using (Pen pen = new Pen(BorderColor, BORDER))
+            {
+                e.Graphics.DrawRectangle(pen, BORDER / 2, BORDER / 2, Width - BORDER, Height - BORDER);
+            }
         }
     }
 }

@@ -40,12 +40,16 @@ namespace GuitarTrainer.GUI
             {
                 song = GPAdaptor2.makeSong(songPanel.Piece);
                 songPanel.drawPiece();
-                // the song as wide as its widest track, so that every measure can be scrolled to
+                // each track as large as its staff (which stands 1 pixel down), and the song as wide as
+                // its widest track and as high as all, so that every measure can be scrolled to
+                int height = 0;
                 for (TrackPanel tp = songPanel.getFirstTrackPanel(); tp != null; tp = songPanel.getNextTrackPanel())
                 {
-                    tp.Width = Math.Max(tp.Width, tp.MinimumSize.Width);
+                    tp.Size = new Size(Math.Max(tp.Width, tp.MinimumSize.Width), Math.Max(tp.Height, tp.MinimumSize.Height + 1));
                     songPanel.Width = Math.Max(songPanel.Width, tp.Width + tp.Margin.Horizontal);
+                    height += tp.Height + tp.Margin.Vertical;
                 }
+                songPanel.Height = Math.Max(songPanel.Height, height);
                 status = Form1.NOT_PLAYING;
             }
             return success;

@@ -91,6 +91,7 @@ namespace GuitarTrainer.GUI
                 }
 				hasTracks = false;
                 spacingChanged = true;
+                viewChanged = false;
             }
         }
 
@@ -210,7 +211,7 @@ namespace GuitarTrainer.GUI
                     t = (TrackPanel)Controls[count];
                 }
             }
-            catch (IndexOutOfRangeException e)
+            catch (ArgumentOutOfRangeException e)
             {
                 MessageBox.Show("index out of range: " + e + "\n\ngetFirstTrackPanel() (SongPanel.cs)");
                 Environment.Exit(0);
@@ -310,10 +311,10 @@ namespace GuitarTrainer.GUI
                         {
                             minPieceDur = minDur;
                         }
-                        else
-                        {
-                            setMinDuration(minDur, m);
-                        }
+                    }
+                    else
+                    {
+                        setMinDuration(minDur, m);
                     }
                 }
                 if (displayOptions.MinPieceSpacing)
@@ -379,8 +380,11 @@ namespace GuitarTrainer.GUI
             }
             this.Width = measureWidthExt * numberOfMeasures;
             this.Height = numberOfTracks * trackHeightExt;
-            superParent.Width = measureWidthExt * numberOfMeasures;
-            superParent.Height = numberOfTracks * trackHeightExt;
+            if (superParent != null)
+            {
+                superParent.Width = measureWidthExt * numberOfMeasures;
+                superParent.Height = numberOfTracks * trackHeightExt;
+            }
         }
 
         public bool hasChanged() 
@@ -451,7 +455,7 @@ namespace GuitarTrainer.GUI
 		{
 			displayOptions.toggleViewMusicCursor();
             enableMusicCursor(displayOptions.DisplayMusicCursor);
-			makeMusicCursorVisible(displayOptions.SingleMusicCursorColor);
+			makeMusicCursorVisible(displayOptions.DisplayMusicCursor);
 		}
 
 		public void toggleMultiTrackView()
@@ -494,7 +498,7 @@ namespace GuitarTrainer.GUI
             {
                 displayOptions = value;
                 displayOptions.TopOffset += linesOnTop * displayOptions.LineSpacing;
-                displayOptions.BottomOffset += linesOnBottom * displayOptions.BottomOffset;
+                displayOptions.BottomOffset += linesOnBottom * displayOptions.LineSpacing;
                 addScrollPanel();
             }
 		}

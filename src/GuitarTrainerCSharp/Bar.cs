@@ -74,6 +74,8 @@ namespace GuitarTrainer.GUI
 
             int numerator = this.measure.Numerator;
             int denominator = this.measure.Denominator;
+            this.numeratorKeySig = numerator.ToString();
+            this.denominatorKeySig = denominator.ToString();
             if (g == null)
             {
                 int maxValueTimeSig = Math.Max(numerator, denominator);
@@ -96,9 +98,6 @@ namespace GuitarTrainer.GUI
 
                 toret = Math.Max(numeratorWidth, denominatorWidth);
             }
-
-            this.numeratorKeySig = numerator.ToString();
-            this.denominatorKeySig = denominator.ToString();
 
             return toret;
         }
@@ -169,7 +168,7 @@ namespace GuitarTrainer.GUI
         {
             int x1, x2, y1, y2, numRepetitions;
             Brush b = new SolidBrush(this.foreground);
-            Pen p = new Pen(new SolidBrush(this.foreground));
+            Pen p = new Pen(this.foreground);
 
             Point tmp;
             Point tmp1;
@@ -177,8 +176,8 @@ namespace GuitarTrainer.GUI
             x1 = 0;
             x2 = (this.Width) - 1;
             int yy = displayOptions.TopOffset - 7;
-            string txt = measure.MeasureNumber.ToString();
-            g.DrawString(txt, BarPanel.measureNumberFont, new SolidBrush(Color.Red), new PointF(x1, yy-10));
+            string txt = measure == null ? "" : measure.MeasureNumber.ToString();
+            g.DrawString(txt, BarPanel.measureNumberFont, Brushes.Red, new PointF(x1, yy-10));
             for (int i = 0; i < this.barPanel.lines; i++)
             {
                 y1 = this.displayOptions.TopOffset + i * displayOptions.LineSpacing;
@@ -298,6 +297,8 @@ namespace GuitarTrainer.GUI
 
                
             }
+            b.Dispose();
+            p.Dispose();
         }
 
         public int getHeight()

@@ -337,6 +337,8 @@ namespace GuitarTrainer.GUI
                 {
                     g.DrawRectangle(p, new Rectangle(x + 2, offset + 2, 1, 1));
                 }
+                p.Dispose();
+                brush.Dispose();
             }
         }
 

@@ -38,7 +38,7 @@ namespace GuitarTrainer.GUI
             for (int p = 0; p < colors.Length; p++)
             {
                 colors[p] = toUse;
-                diff = p * delta;
+                diff = (p + 1) * delta;
                 if ((r + diff) > 255 || (s + diff) > 255 || (v + diff) > 255)
                 {
                     toUse = Color.White;

@@ -44,8 +44,10 @@ namespace GuitarTrainer.GUI
 			tablaturePanel.ExtendBottom = false;
 			tablaturePanel.BackgroundColor = Color.White;
 			tablaturePanel.ForegroundColor = Color.Black;
+			tablatureMusicCursor = new MusicCursor (tablaturePanel);
 			Controls.Add (tablaturePanel);
 			tablaturePanel.Visible = true;
+			Controls.Add (tablatureMusicCursor);
 		}
 
 		public TrackPanel (DisplayOptions displayOptions, MusicCursorPosition musicCursorPosition)
@@ -199,7 +201,7 @@ namespace GuitarTrainer.GUI
 					borderColor = Color.White;
 				}
 
-				if (borderColor.Equals (Color.White)) {
+				if (borderColor.ToArgb () == Color.White.ToArgb ()) {
 					borderColor = displayOptions.MusicCursorColor;
 				}
 			}

@@ -239,6 +239,8 @@ namespace GuitarTrainer.GUI
 			{
 				g.DrawRectangle(pen, new Rectangle(x + 2, y + 2, 1, 1));
 			}
+			pen.Dispose();
+			brush.Dispose();
 		}
 		
         protected abstract int calculateHeightOfString(int s);

@@ -198,6 +198,8 @@ namespace GuitarTrainer
         {
             GP4InputStream inputStream = new GP4InputStream(br);
 
+            if (sif != null)
+                sif.Dispose();
             sif = new SongInternalFrame(fileName, this, new DisplayOptions());
             bool success = sif.readAndDisplay(inputStream);
 
@@ -350,7 +352,7 @@ namespace GuitarTrainer
                 return;
             try
             {
-                br = new BinaryReader(File.Open(gp4Diag.FileName, FileMode.Open));
+                br = new BinaryReader(File.Open(gp4Diag.FileName, FileMode.Open, FileAccess.Read));
             }
             catch (Exception)
             {
@@ -362,6 +364,7 @@ namespace GuitarTrainer
                 br.Close();
                 return;
             }
+            stopButton_Click(who, e);
             try
             {
                 WindowsMediaPlayer player = new WindowsMediaPlayer();
@@ -436,7 +439,6 @@ namespace GuitarTrainer
         {
             bool multiTrackView = sp.MultiTrackView;
             Rectangle r = new Rectangle();
-            Thread.Sleep(600);
             for (int i = 0; i < sp.NumberOfTracks; i++)
             {
                 bool show = (!multiTrackView) || (multiTrackView && i == 0);
