@@ -25,11 +25,12 @@ namespace GuitarTrainer.GUI
             string fret = note.IsDeadNote ? "x" : note.FretNumber.ToString();
             SizeF size = g.MeasureString(fret, BarPanel.notesFont);
             PointF corner = new PointF(currentX - size.Width / 2, y - size.Height / 2);
-            using (Brush back = new SolidBrush(BackColor), fore = new SolidBrush(noteColor))
-            {
-                g.FillRectangle(back, new RectangleF(corner, size));
-                g.DrawString(fret, BarPanel.notesFont, fore, corner);
-            }
+            Brush back = new SolidBrush(BackColor);
+            Brush fore = new SolidBrush(noteColor);
+            g.FillRectangle(back, new RectangleF(corner, size));
+            g.DrawString(fret, BarPanel.notesFont, fore, corner);
+            back.Dispose();
+            fore.Dispose();
         }
 
         public override void drawSilence(Graphics g, int currX, GPBeat beat, int contSilences)

@@ -50,10 +50,9 @@ namespace GuitarTrainer.GUI
                 InvokePaint(bar, e);
                 e.Graphics.ResetTransform();
             }
-            using (Pen pen = new Pen(BorderColor, BORDER))
-            {
-                e.Graphics.DrawRectangle(pen, BORDER / 2, BORDER / 2, Width - BORDER, Height - BORDER);
-            }
+            Pen pen = new Pen(BorderColor, BORDER);
+            e.Graphics.DrawRectangle(pen, BORDER / 2, BORDER / 2, Width - BORDER, Height - BORDER);
+            pen.Dispose();
         }
     }
 }
