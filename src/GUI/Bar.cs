@@ -21,8 +21,8 @@ namespace GuitarTrainer.GUI
         private DisplayOptions displayOptions;
         private bool displayTimeSignature;
         private int xMin;
-        private String numeratorKeySig;
-        private String denominatorKeySig;
+        private String numeratorTimeSig;
+        private String denominatorTimeSig;
         private GPMeasure measure;
         private BarPanel barPanel;
 
@@ -70,12 +70,12 @@ namespace GuitarTrainer.GUI
         private int calculateTimeSig(Graphics g)
         {
             int numeratorWidth, denominatorWidth;
-            int toret = -20 - 60;
+            int toret;
 
             int numerator = this.measure.Numerator;
             int denominator = this.measure.Denominator;
-            this.numeratorKeySig = numerator.ToString();
-            this.denominatorKeySig = denominator.ToString();
+            this.numeratorTimeSig = numerator.ToString();
+            this.denominatorTimeSig = denominator.ToString();
             if (g == null)
             {
                 int maxValueTimeSig = Math.Max(numerator, denominator);
@@ -90,11 +90,11 @@ namespace GuitarTrainer.GUI
             }
             else
             {
-                SizeF numeratorSize = g.MeasureString(this.numeratorKeySig, BarPanel.timeSignatureFont);
+                SizeF numeratorSize = g.MeasureString(this.numeratorTimeSig, BarPanel.timeSignatureFont);
 
                 numeratorWidth = (int)numeratorSize.Width;
 
-                denominatorWidth = (int)g.MeasureString(this.denominatorKeySig, BarPanel.timeSignatureFont).Width;
+                denominatorWidth = (int)g.MeasureString(this.denominatorTimeSig, BarPanel.timeSignatureFont).Width;
 
                 toret = Math.Max(numeratorWidth, denominatorWidth);
             }
@@ -106,7 +106,7 @@ namespace GuitarTrainer.GUI
         {
             int incWidth = 0;
 
-            int noteSpacingTimes3div2 = (this.displayOptions.LineSpacing) + 1;
+            int repeatDotsSpacing = (this.displayOptions.LineSpacing) + 1;
             
             
             if (this.isFirstBar)
@@ -136,7 +136,7 @@ namespace GuitarTrainer.GUI
                     {
                         incWidth += 3;
                     }
-                    incWidth += noteSpacingTimes3div2/2 + noteSpacingTimes3div2;
+                    incWidth += repeatDotsSpacing/2 + repeatDotsSpacing;
                 }
 
                 if (numRepetitions > 0)
@@ -145,7 +145,7 @@ namespace GuitarTrainer.GUI
                     {
                         incWidth += 2;
                     }
-                    incWidth += noteSpacingTimes3div2/2 + noteSpacingTimes3div2;
+                    incWidth += repeatDotsSpacing/2 + repeatDotsSpacing;
                 }
 
                 if (this.displayTimeSignature)
@@ -289,8 +289,8 @@ namespace GuitarTrainer.GUI
                     this.timeSignatureWidth = calculateTimeSig(g);
                     tmp = new Point(xMin, y1 - 20);
                     tmp1 = new Point(xMin, y1 + ascentHeight - 20);
-                    g.DrawString(this.numeratorKeySig, BarPanel.timeSignatureFont, b, tmp);
-                    g.DrawString(this.denominatorKeySig, BarPanel.timeSignatureFont, b, tmp1);
+                    g.DrawString(this.numeratorTimeSig, BarPanel.timeSignatureFont, b, tmp);
+                    g.DrawString(this.denominatorTimeSig, BarPanel.timeSignatureFont, b, tmp1);
 
                     xMin = xMin + timeSignatureWidth;
                 }
@@ -399,27 +399,27 @@ namespace GuitarTrainer.GUI
             }
         }
 
-        public string NumeratorKeySig
+        public string NumeratorTimeSig
         {
             get
             {
-                return this.numeratorKeySig;
+                return this.numeratorTimeSig;
             }
             set
             {
-                this.numeratorKeySig = value;
+                this.numeratorTimeSig = value;
             }
         }
 
-        public string DenominatorKeySig
+        public string DenominatorTimeSig
         {
             get
             {
-                return this.denominatorKeySig;
+                return this.denominatorTimeSig;
             }
             set
             {
-                this.denominatorKeySig = value;
+                this.denominatorTimeSig = value;
             }
         }
 
