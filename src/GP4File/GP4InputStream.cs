@@ -199,7 +199,7 @@ namespace GuitarTrainer.GP4File
                     m.Denominator = readByte();
                 m.repeatStart = ((measureType & 0x04) != 0);
                 if ((measureType & 0x08) != 0)
-                    m.NumberOfRepititions = readByte();
+                    m.NumberOfRepetitions = readByte();
                 if ((measureType & 0x10) != 0)
                     m.NumberOfAlternateEndings = readByte();
                 if ((measureType & 0x20) != 0)
@@ -504,8 +504,7 @@ namespace GuitarTrainer.GP4File
                 p.Position = readInt();
                 p.Value = readInt();
                 GPVibrato v = new GPVibrato();
-                GPVibrato vidrato = v.valueOf(readByte());
-                p.Vibrato = vidrato;
+                p.Vibrato = v.valueOf(readByte());
             }
             catch (IOException e)
             {

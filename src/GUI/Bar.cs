@@ -121,7 +121,7 @@ namespace GuitarTrainer.GUI
 
             if (this.measure != null)
             {
-                int numRepetitions = this.measure.NumberOfRepititions;
+                int numRepetitions = this.measure.NumberOfRepetitions;
                 if (!this.isLastBar)
                 {
                     if (this.measure.hasDoubleBar)
@@ -232,7 +232,7 @@ namespace GuitarTrainer.GUI
             if (measure != null)
             {
                 int ellipseWidth = this.displayOptions.LineSpacing / 2 + 1;
-                numRepetitions = this.measure.NumberOfRepititions;
+                numRepetitions = this.measure.NumberOfRepetitions;
 
                 if (!this.isLastBar)
                 {

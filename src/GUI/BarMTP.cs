@@ -93,7 +93,7 @@ namespace GuitarTrainer.GUI
         public abstract int calculateHeightOfString(int s);
         public abstract void drawRhythmHorLine(Graphics g, int x, int lowest,
             int n, GPBeat prev, Color prevColor);
-        public abstract void drawNote(Graphics g, int currentX, int y, GPNote note, Color noteolor);
+        public abstract void drawNote(Graphics g, int currentX, int y, GPNote note, Color noteColor);
         public abstract void drawSilence(Graphics g, int currX, GPBeat beat, int contSilences);
         public abstract void drawEffects(Graphics g, int currX, int y, GPEffectsOnNote eon, int countEON, GPBeat beat);
 

@@ -16,7 +16,7 @@ namespace GuitarTrainer.GUI
 		int rightMargin = 15;
 		int spaceBetweenClefAndBar = 5;
 
-		Label trebelLabel;
+		Label trebleLabel;
 		bool changed;
 		BarPanel tablaturePanel;
 		int numberOfBars;
@@ -34,8 +34,8 @@ namespace GuitarTrainer.GUI
 			musicCursorsProcessingEvents = true;
 			this.BackColor = Color.White;
 
-			trebelLabel = new Label ();
-			trebelLabel.Image = Form1.clefs [0];
+			trebleLabel = new Label ();
+			trebleLabel.Image = Form1.clefs [0];
 
 			tablaturePanel = new BarPanel (displayOptions);
 			numberOfBars = 0;
@@ -59,8 +59,8 @@ namespace GuitarTrainer.GUI
 				musicCursorsProcessingEvents = true;
 				this.BackColor = Color.White;
 
-				trebelLabel = new Label ();
-				trebelLabel.Image = Form1.clefs [0];
+				trebleLabel = new Label ();
+				trebleLabel.Image = Form1.clefs [0];
 
 				tablaturePanel = new BarPanel (displayOptions);
 				numberOfBars = 0;
@@ -85,14 +85,14 @@ namespace GuitarTrainer.GUI
 			Size tablatureV = tablaturePanel.MinimumSize;
 
 			if (((clefSize.Height == 0) && (clefSize.Width == 0))) {
-				clefSize = trebelLabel.PreferredSize;
+				clefSize = trebleLabel.PreferredSize;
 			}
 
 			int clefY = (tablatureV.Height - clefSize.Height) / 2;
 
-			trebelLabel.SetBounds (leftMargin, clefY, clefSize.Width, clefSize.Height);
+			trebleLabel.SetBounds (leftMargin, clefY, clefSize.Width, clefSize.Height);
 
-			int barX = leftMargin + trebelLabel.Width + spaceBetweenClefAndBar;
+			int barX = leftMargin + trebleLabel.Width + spaceBetweenClefAndBar;
 
 			tablaturePanel.SetBounds (barX, 1, tablatureV.Width, tablatureV.Height);
 		}
@@ -242,7 +242,7 @@ namespace GuitarTrainer.GUI
 			Rectangle bounds = tablatureMusicCursor.Bounds;
 			bool visibility = tablatureMusicCursor.Visible;
 
-			position.X += leftMargin + trebelLabel.Width + spaceBetweenClefAndBar;
+			position.X += leftMargin + trebleLabel.Width + spaceBetweenClefAndBar;
 
 			mcp.Point = position;
 

@@ -12,7 +12,7 @@ namespace GuitarTrainer.GuitarProComponents
 		GPHarmonic semi;
 		GPHarmonic artificial5;
 		GPHarmonic artificial7;
-		GPHarmonic artifical12;
+		GPHarmonic artificial12;
 
 		int[] harmonicValues = new int[] { 0, 1, 3, 4, 5, 15, 17, 22 };
 		GPHarmonic[] harmonics = new GPHarmonic[8];
@@ -49,8 +49,8 @@ namespace GuitarTrainer.GuitarProComponents
 			artificial7 = new GPHarmonic (17);
 			harmonics[6] = artificial7;
 
-			artifical12 = new GPHarmonic (22);
-			harmonics[7] = artifical12;
+			artificial12 = new GPHarmonic (22);
+			harmonics[7] = artificial12;
 		}
 
 		private int indexOf (int value)
@@ -122,21 +122,21 @@ namespace GuitarTrainer.GuitarProComponents
 			}
 		}
 
-		public GPHarmonic Artifical5 {
+		public GPHarmonic Artificial5 {
 			get {
 				return artificial5;
 			}
 		}
 
-		public GPHarmonic Artifical7 {
+		public GPHarmonic Artificial7 {
 			get {
 				return artificial7;
 			}
 		}
 
-		public GPHarmonic Artifical12 {
+		public GPHarmonic Artificial12 {
 			get {
-				return artifical12;
+				return artificial12;
 			}
 		}
 	}

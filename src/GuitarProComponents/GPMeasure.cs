@@ -10,7 +10,7 @@ namespace GuitarTrainer.GuitarProComponents
         private int denominator;
         private int measureNumber;
         private int numberOfAlternateEndings;
-        private int numberOfRepititions;
+        private int numberOfRepetitions;
         public bool repeatStart;
 
         private GPKey tone = new GPKey();
@@ -22,7 +22,7 @@ namespace GuitarTrainer.GuitarProComponents
             hasDoubleBar = false;
             marker = null;
             numberOfAlternateEndings = 0;
-            numberOfRepititions = 0;
+            numberOfRepetitions = 0;
             numerator = 0;
             repeatStart = false;
             tonality = tone.C;
@@ -33,7 +33,7 @@ namespace GuitarTrainer.GuitarProComponents
             hasDoubleBar = false;
             marker = null;
             numberOfAlternateEndings = 0;
-            numberOfRepititions = 0;
+            numberOfRepetitions = 0;
             repeatStart = false;
             if (original != null)
             {
@@ -129,15 +129,15 @@ namespace GuitarTrainer.GuitarProComponents
                 numberOfAlternateEndings = value;
             }
         }
-        public int NumberOfRepititions
+        public int NumberOfRepetitions
         {
             get
             {
-                return numberOfRepititions;
+                return numberOfRepetitions;
             }
             set
             {
-                numberOfRepititions = value;
+                numberOfRepetitions = value;
             }
         }
 
@@ -154,7 +154,7 @@ namespace GuitarTrainer.GuitarProComponents
                 b = b && (numerator == m.numerator);
                 b = b && (measureNumber == m.measureNumber);
                 b = b && (numberOfAlternateEndings == m.numberOfAlternateEndings);
-                b = b && (numberOfRepititions == m.numberOfRepititions);
+                b = b && (numberOfRepetitions == m.numberOfRepetitions);
             }
             return b;
         }
@@ -167,9 +167,9 @@ namespace GuitarTrainer.GuitarProComponents
             {
                 str += ", Repeat start";
             }
-            if (numberOfRepititions > 0)
+            if (numberOfRepetitions > 0)
             {
-                str += ", Repeat end (" + numberOfRepititions + "X)";
+                str += ", Repeat end (" + numberOfRepetitions + "X)";
             }
             if (numberOfAlternateEndings > 0)
             {

@@ -94,7 +94,7 @@ namespace GuitarTrainer.Interfaces
 			spl.addPhrase (makeSongMeasure (song, mEnum, mtpEnum, tracks));
 
 			GPMeasure gpMeasure = mEnum.Current;
-			int count = gpMeasure.NumberOfRepititions;
+			int count = gpMeasure.NumberOfRepetitions;
 
 			while (count == 0) {
 				if (!mEnum.MoveNext()) {
@@ -105,7 +105,7 @@ namespace GuitarTrainer.Interfaces
 				SongPhrase sp = phraseFactory (song, mEnum, mtpEnum, tracks);
 
 				spl.addPhrase (sp);
-				count = mEnum.Current.NumberOfRepititions;
+				count = mEnum.Current.NumberOfRepetitions;
 			}
 
 			RepeatedSongPhrase rsp = new RepeatedSongPhraseImpl (spl, count);
@@ -224,7 +224,7 @@ namespace GuitarTrainer.Interfaces
 			return measure;
 		}
 
-		private static int calculateDuration (GPDuration duration, bool dotted, int nTpulet)
+		private static int calculateDuration (GPDuration duration, bool dotted, int nTuplet)
 		{
 			int duration_index = duration.getIndex ();
 			int durationValue = (4 * PPQ_HIGH_RESOLUTION) >> duration_index;
@@ -233,8 +233,8 @@ namespace GuitarTrainer.Interfaces
 				durationValue += durationValue >> 1;
 			}
 
-			if (nTpulet != 0) {
-				TripletValue tv = TripletHash.getTriplet (nTpulet);
+			if (nTuplet != 0) {
+				TripletValue tv = TripletHash.getTriplet (nTuplet);
 
 				durationValue *= tv.TimeOf;
 				durationValue /= tv.Notes;

@@ -245,7 +245,7 @@ namespace GuitarTrainer.GUI
 		
         protected abstract int calculateHeightOfString(int s);
 
-        protected abstract void drawNote(Graphics g, int currentX, int y, GPNote note, Color noteolor);
+        protected abstract void drawNote(Graphics g, int currentX, int y, GPNote note, Color noteColor);
 
         protected abstract void drawSilence(int currX, GPBeat beat, int contSilences);
 
