@@ -113,13 +113,13 @@ namespace GuitarTrainer.GUI
         {
             Point p = new Point(0, 1);
 
-            MusicCursorPosition mmm = new MusicCursorPosition();
-            mmm.Point = p;
-            mmm.Width = this.getWidth() + 2 * musicCursor.LeftOffset;
-            mmm.setSong(this.mtp);
-            mmm.Control = this;
-            mmm.BeatNum = 0;
-            return mmm;
+            MusicCursorPosition mcp = new MusicCursorPosition();
+            mcp.Point = p;
+            mcp.Width = this.getWidth() + 2 * musicCursor.LeftOffset;
+            mcp.setSong(this.mtp);
+            mcp.Control = this;
+            mcp.BeatNum = 0;
+            return mcp;
         }
 
         public override MusicCursorPosition snapX(int xx, MusicCursor musicCursor)
@@ -134,7 +134,7 @@ namespace GuitarTrainer.GUI
             Point p = new Point();
             p.Y = 2;
 
-            MusicCursorPosition mmm = new MusicCursorPosition();
+            MusicCursorPosition mcp = new MusicCursorPosition();
             int leftOff = musicCursor.LeftOffset;
             if(this.mtp.Beats.Count > 0)
             {
@@ -153,14 +153,14 @@ namespace GuitarTrainer.GUI
                     success = minX + currPos <= xxx && (xxx <= (curr + minX));
                     if (success)
                     {
-                        mmm.setSong(currBeat);
-                        mmm.BeatNum = currBeatNum;
-                        mmm.Control = this;
+                        mcp.setSong(currBeat);
+                        mcp.BeatNum = currBeatNum;
+                        mcp.Control = this;
                     }
                     p.X = minX + currPos;
 
-                    mmm.Point = p;
-                    mmm.Width = prevInc;
+                    mcp.Point = p;
+                    mcp.Width = prevInc;
                     currPos = curr;
 
                     currBeatNum++;
@@ -168,14 +168,14 @@ namespace GuitarTrainer.GUI
             }
             if (!success)
             {
-                mmm = this.getMusicCursorPosition(musicCursor);
+                mcp = this.getMusicCursorPosition(musicCursor);
             }
-            return mmm;
+            return mcp;
         }
 
         public override MusicCursorPosition getMusicCursorPosition(int beat)
         {
-            MusicCursorPosition mmm = new MusicCursorPosition();
+            MusicCursorPosition mcp = new MusicCursorPosition();
             Point p = new Point();
 
             if (this.mtp.Beats.Count > 0)
@@ -196,13 +196,13 @@ namespace GuitarTrainer.GUI
                     currBeatNum++;
                 }
                 p.Y = 1;
-                mmm.Point = p;
-                mmm.setSong(currBeat);
-                mmm.BeatNum = currBeatNum;
-                mmm.Width = currPos;
+                mcp.Point = p;
+                mcp.setSong(currBeat);
+                mcp.BeatNum = currBeatNum;
+                mcp.Width = currPos;
 
             }
-            return mmm;
+            return mcp;
         }
 
         private int calculateXMin()

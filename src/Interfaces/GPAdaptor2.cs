@@ -58,11 +58,11 @@ namespace GuitarTrainer.Interfaces
 				channelIndex++;
 			}
 
-			List<GPMeasureTrackPair> mealist = piece.getMeasuresTracksPairs ();
+			List<GPMeasureTrackPair> measureTrackPairs = piece.getMeasuresTracksPairs ();
 
 
 			IEnumerator<GPMeasure> mEnum = measures.GetEnumerator ();
-			IEnumerator<GPMeasureTrackPair> mtpEnum = mealist.GetEnumerator ();
+			IEnumerator<GPMeasureTrackPair> mtpEnum = measureTrackPairs.GetEnumerator ();
 
 			while (mEnum.MoveNext()) {
 				SongPhrase sp = phraseFactory (song, mEnum, mtpEnum, tracks);
@@ -189,8 +189,7 @@ namespace GuitarTrainer.Interfaces
 								durat = calculateDuration (ndur, ndotted, nntuplet);
 							}
 
-							int stringNumber = trackStringNumber;
-							SongVirtualTrack svt = smt.getVirtualTrack (stringNumber);
+							SongVirtualTrack svt = smt.getVirtualTrack (trackStringNumber);
 							int ontime = time / PPQ_SCALE_FACTOR;
 							int offtime = (time + durat) / PPQ_SCALE_FACTOR;
 
