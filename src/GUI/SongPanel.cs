@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace GuitarTrainer.GUI
 {
-    using GPInputStream = GuitarTrainer.GP4File.GP4InputStream;
+    using GP4InputStream = GuitarTrainer.GP4File.GP4InputStream;
     using GPSong = GuitarTrainer.GuitarProComponents.GPSong;
     using GPTrack = GuitarTrainer.GuitarProComponents.GPTrack;
     using GPMeasure = GuitarTrainer.GuitarProComponents.GPMeasure;
@@ -399,7 +399,7 @@ namespace GuitarTrainer.GUI
             return changed;
         }
 
-		public Boolean readPieceFromFile(GPInputStream inStr)
+		public Boolean readPieceFromFile(GP4InputStream inStr)
 		{
 			if (inStr != null)
 			{

@@ -1,17 +1,15 @@
 using System;
-using ROSongMessage = GuitarTrainer.Interfaces.SongMessage;
-using ROSongVirtualTrack = GuitarTrainer.Interfaces.SongVirtualTrack;
-using ROSongEvent = GuitarTrainer.Interfaces.SongEvent;
+using GuitarTrainer.Interfaces;
 
 namespace GuitarTrainer.InterfaceImpl
 {
-    class SongEventImpl : ROSongEvent
+    class SongEventImpl : SongEvent
     {
-        private ROSongVirtualTrack virtualTrack;
+        private SongVirtualTrack virtualTrack;
         private int time;
-        private ROSongMessage message;
+        private SongMessage message;
 
-        public SongEventImpl(int time, ROSongMessage message)
+        public SongEventImpl(int time, SongMessage message)
         {
             this.time = time;
             this.message = message;
@@ -19,9 +17,9 @@ namespace GuitarTrainer.InterfaceImpl
 
         public override bool Equals(object obj)
         {
-            if (obj is ROSongEvent)
+            if (obj is SongEvent)
             {
-                ROSongEvent o = (ROSongEvent)obj;
+                SongEvent o = (SongEvent)obj;
                 return time == o.Time && message.Equals(o.Message);
             }
             return false;
@@ -43,13 +41,13 @@ namespace GuitarTrainer.InterfaceImpl
             set { time = value; }
         }
 
-        public ROSongMessage Message
+        public SongMessage Message
         {
             get { return message; }
             set { message = value; }
         }
 
-        public ROSongVirtualTrack VirtualTrack
+        public SongVirtualTrack VirtualTrack
         {
             get { return virtualTrack; }
             set { virtualTrack = value; }
