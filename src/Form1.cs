@@ -6,7 +6,6 @@ using WMPLib;
 using GuitarTrainer.GUI;
 using System.Collections.Generic;
 using System.Linq;
-using IO = System.IO;
 using GuitarTrainer.Interfaces;
 using System.Threading;
 using System.ComponentModel;
@@ -233,7 +232,6 @@ namespace GuitarTrainer
         // the song that was just read in and displayed.
         private void internalFrameAdd(Panel p)
         {
-            string myName = p.Name;
             p.Visible = true;
         }
         // this function load in the skin that the user has selected.
@@ -245,7 +243,7 @@ namespace GuitarTrainer
             skinDir = launchPath + "skins/";
             skinPath = skinDir + nameOfSkin + "/";
 
-            loaded = IO.Directory.Exists(skinPath);
+            loaded = Directory.Exists(skinPath);
             if(loaded)
             {
                 loadImages(skinPath, "n", 1, 8, notes);

@@ -273,9 +273,9 @@ namespace GuitarTrainer.GP4File
             try
             {
                 int noteType = readUnsignedByte();
-                note.IsAccentuated = ((noteType & 0x40) == 0) ? false : true;
-                note.IsDotted = ((noteType & 0x02) == 0) ? false : true;
-                note.IsGhostNote = ((noteType & 0x04) == 0) ? false : true;
+                note.IsAccentuated = (noteType & 0x40) != 0;
+                note.IsDotted = (noteType & 0x02) != 0;
+                note.IsGhostNote = (noteType & 0x04) != 0;
                 if ((noteType & 0x20) != 0)
                 {
                     int st = readUnsignedByte();
@@ -329,9 +329,9 @@ namespace GuitarTrainer.GP4File
             try
             {
                 int flags = readUnsignedByte();
-                track.isDrumsTrack = ((flags & 0x01) == 0) ? false : true;
-                track.is12StringedGuitarTrack = ((flags & 0x02) == 0) ? false : true;
-                track.isBanjoTrack = ((flags & 0x04) == 0) ? false : true;
+                track.isDrumsTrack = (flags & 0x01) != 0;
+                track.is12StringedGuitarTrack = (flags & 0x02) != 0;
+                track.isBanjoTrack = (flags & 0x04) != 0;
                 track.Name = readStringByte(40);
                 track.NumberOfStrings = readInt();
                 for (int i = 0; i < 7; i++)

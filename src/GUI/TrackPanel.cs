@@ -104,7 +104,7 @@ namespace GuitarTrainer.GUI
 
 				bt = new BarTablature (displayOptions, tablaturePanel);
 				bt.IsFirstBar = true;
-				bt.IsLastBar = (n == 1) ? true : false;
+				bt.IsLastBar = (n == 1);
 				tablaturePanel.addBar (bt);
 
 				if (n >= 2) {

@@ -26,9 +26,7 @@ namespace GuitarTrainer.GuitarProComponents
 		}
 
 		public String toString() {
-			String b = "empty MixTableChange";
-			
-			b = "";
+			String b = "";
 
 			if (balance != null) {
 				b = "balance: " + balance.toString();
