@@ -58,20 +58,20 @@ namespace GuitarTrainer.GUI
 		{
 			GPDuration dr;
 			int w;
-			int value;
-			int index;
+			int diff;
+			int mult;
 			
 			w = 0;
 			if (beat != null)
 			{
 				dr = beat.Duration;
-				value = (int)minDuration.getIndex() - (int)dr.getIndex();
-				index = 1;
-				for (int i = 0; i < value; i++)
+				diff = minDuration.getIndex() - dr.getIndex();
+				mult = 1;
+				for (int i = 0; i < diff; i++)
 				{
-					index *= 2;
+					mult *= 2;
 				}
-				w = (int)index * DispOptions.NoteSpacing;
+				w = mult * DispOptions.NoteSpacing;
 				
 				if (beat.DottedNotes)
 				{
@@ -88,14 +88,14 @@ namespace GuitarTrainer.GUI
 		{
 			GPBeat beat;
 			int i;
-			int dr;
+			int w;
 			int value = 0;
 			
 			for (i = 0; i < beats.Count; i++)
 			{
 				beat = beats[i];
-				dr = calculateWidthOfBeat(beat);
-				value += dr;
+				w = calculateWidthOfBeat(beat);
+				value += w;
 			}
 			return value;
 		}
@@ -113,7 +113,7 @@ namespace GuitarTrainer.GUI
 				{
 					w += DispOptions.NoteSpacing / 2;
 					
-					w += calculateWidth((IList<GPBeat>)beats);
+					w += calculateWidth(beats);
 					
 					w += DispOptions.NoteSpacing / 2;
 				}
@@ -216,8 +216,8 @@ namespace GuitarTrainer.GUI
 					    drawEffects(currentX, shift, note.Effects, pbi.EONIndex, beat);
 					    pbi.EONIndex++;
 				    }
-				    Color black = DispOptions.FretColors.getColor(beat.Duration);
-				    drawNote(g, currentX, shift, note, black);
+				    Color fretColor = DispOptions.FretColors.getColor(beat.Duration);
+				    drawNote(g, currentX, shift, note, fretColor);
 			    }
             }
 		}
@@ -290,7 +290,7 @@ namespace GuitarTrainer.GUI
 		{
 			bool found;
 			int xMin;
-			int dr;
+			int pos;
 			Point p;
 			MusicCursorPosition toReturn;
 			int margin;
@@ -302,7 +302,7 @@ namespace GuitarTrainer.GUI
 			
 			found = false;
 			xMin = calculateXMin();
-			dr = 0;
+			pos = 0;
 			p = new Point(0, 2);
 			toReturn = new MusicCursorPosition();
 			margin = musicCursor.LeftOffset;
@@ -318,18 +318,18 @@ namespace GuitarTrainer.GUI
 					}
 					beat = item;
 					w = calculateWidthOfBeat(beat);
-					nx = dr + w;
-					if ((dr + xMin <= x) && !(x > nx + xMin))
+					nx = pos + w;
+					if ((pos + xMin <= x) && !(x > nx + xMin))
 					{
 						found = true;
 						toReturn.setSong(beat);
 						toReturn.BeatNum = index;
 						toReturn.Control = this;
 					}
-					p.X = dr + xMin;
+					p.X = pos + xMin;
 					toReturn.Point = p;
 					toReturn.Width = w;
-					dr = nx;
+					pos = nx;
 					index++;
 				}
 			}
