@@ -164,20 +164,20 @@ namespace GuitarTrainer.Interfaces
 							}
 						}
 
-						IEnumerator<GPNote> ai = notes.GetEnumerator ();
-						IEnumerator<int> bi = playedStrings.GetEnumerator ();
+						IEnumerator<GPNote> noteEnum = notes.GetEnumerator ();
+						IEnumerator<int> stringEnum = playedStrings.GetEnumerator ();
 
-						while (ai.MoveNext()) {
+						while (noteEnum.MoveNext()) {
 							// Will be out of sync if there are more notes in the list
 							// than there are set strings in the mask.
-							if (!bi.MoveNext()) {
+							if (!stringEnum.MoveNext()) {
 								break;
 							}
 
-							int guitarProStringNumber = bi.Current;
+							int guitarProStringNumber = stringEnum.Current;
 							int trackStringNumber = 6 - guitarProStringNumber;
 
-							GPNote gn = ai.Current;
+							GPNote gn = noteEnum.Current;
 
 							int durat = duration;
 							GPDuration ndur = gn.Duration;
