@@ -42,7 +42,7 @@ namespace GuitarTrainer.GuitarProComponents
 		    	{
 		    		str += "\tBeat #" + i + "\n";
 
-		    		str += ((GPBeat) beats.ElementAt(i)).toString() + "\n";
+		    		str += beats.ElementAt(i).toString() + "\n";
 		    	}
             }
 		    str += "\tMeasure/Track Pair - END\n";
